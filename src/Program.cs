@@ -24,15 +24,15 @@ namespace SlateDesktop
                 if (!((args.Length > 0) && (args[0].StartsWith(HydraProtocol, StringComparison.CurrentCultureIgnoreCase))))
                     throw new Exception("This application is intended to be launched as a protocol handler only.");
 
-                var Crypt = Encoding.ASCII.GetString(Convert.FromBase64String(args[0].Substring(HydraProtocol.Length)));
+                var address = Encoding.ASCII.GetString(Convert.FromBase64String(args[0].Substring(HydraProtocol.Length)));
 
                 Uri target;
-                if (!Uri.TryCreate(Crypt, UriKind.Absolute, out target)
+                if (!Uri.TryCreate(address, UriKind.Absolute, out target)
                     || (target.Scheme != Uri.UriSchemeHttp && target.Scheme != Uri.UriSchemeHttps)
-                    || Crypt.IndexOfAny(new[] { ' ', '\t', '\r', '\n', '"' }) >= 0)
+                    || address.IndexOfAny(new[] { ' ', '\t', '\r', '\n', '"' }) >= 0)
                     throw new Exception("The application address is not valid.");
 
-                Process.Start("rundll32.exe", "dfshim.dll,ShOpenVerbApplication " + Crypt);
+                Process.Start("rundll32.exe", "dfshim.dll,ShOpenVerbApplication " + address);
 			}
 			catch (Exception ex)
 			{
